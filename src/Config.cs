@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+
+public class Config {
+	public class DiscountItem {
+		public int price;
+	}
+	public static Config Instance = new Config();
+	public List<DiscountItem> discounts = new List<DiscountItem>();
+
+	public List<DiscountItem> GetDiscountJson (bool isFirst) {
+		return discounts;
+	}
+}
