@@ -5,9 +5,8 @@ public class Config {
 		public int price;
 	}
 	public static Config Instance = new Config();
-	public List<DiscountItem> discounts = new List<DiscountItem>();
 
 	public List<DiscountItem> GetDiscountJson (bool isFirst) {
-		return discounts;
+		return new List<DiscountItem>();
 	}
 }
