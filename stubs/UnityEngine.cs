@@ -20,7 +20,7 @@ namespace UnityEngine {
 		// No scenes are loaded here, so every object already stays.
 		public static void DontDestroyOnLoad(Object target) { }
 		public static T FindObjectOfType<T>() where T : Object {
-			return GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).FirstOrDefault();
+			return GameObject.Active<T>().FirstOrDefault();
 		}
 	}
 
@@ -53,6 +53,9 @@ namespace UnityEngine {
 			activeSelf = value;
 			if (!value) MonoBehaviour.routines.RemoveAll(r => r.owner.gameObject == this);
 			foreach (var b in components.OfType<MonoBehaviour>().ToArray()) b.Send(value ? "OnEnable" : "OnDisable");
+		}
+		internal static IEnumerable<T> Active<T>() {
+			return all.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>());
 		}
 		internal IEnumerable<GameObject> Tree() {
 			return new[] { this }.Concat(transform.children.Where(t => t.gameObject.activeSelf).SelectMany(t => t.gameObject.Tree()));
@@ -118,7 +121,7 @@ namespace UnityEngine {
 				Time.time += Time.deltaTime;
 				foreach (var b in MonoBehaviour.starting.ToArray())
 					if (b.gameObject.activeInHierarchy) { MonoBehaviour.starting.Remove(b); b.Send("Start"); }
-				foreach (var b in GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToArray())
+				foreach (var b in GameObject.Active<MonoBehaviour>().ToArray())
 					if (b) b.Send("Update");
 				foreach (var r in MonoBehaviour.routines.ToArray())
 					if (MonoBehaviour.routines.Contains(r) && Time.time >= r.until) r.Step();
