@@ -10,6 +10,7 @@ public class SelfDestroyCoroutine : MonoBehaviour {
 	}
 	void OnEnable()
 	{
+		foreach ( ParticleSystem p in transform.GetComponentsInChildren<ParticleSystem>() ) p.enableEmission = true;
 		StartCoroutine( StopEmissionCoroutine(destroyTimer) );
 		StartCoroutine( DestroyCoroutine(destroyTimer*2) );
 	}

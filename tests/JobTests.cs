@@ -34,7 +34,6 @@ public class JobTests {
 			Assert.True(effect.gameObject.activeSelf);
 			PlayerLoop.Run(1f);
 			Assert.False(effect.gameObject.activeSelf);
-			foreach (var p in particles) p.enableEmission = true;
 			effect.gameObject.SetActive(true);
 		}
 	}
