@@ -137,7 +137,7 @@ public class YijieSDKEventHandler : MonoBehaviour
 	{
 		_userInfo = yijieUserInfo;
 		print ("SetRoleData!!!!");
-		TDGAAccount taAccount = TDGAAccount.SetAccount ( yijieUserInfo.gameRoleID );
+		TDGAAccount.SetAccount ( yijieUserInfo.gameRoleID );
 
 		hasLogined = true;
 		TouchToStartLabelController tscr = FindObjectOfType<TouchToStartLabelController>();
@@ -198,13 +198,11 @@ public class YijieSDKEventHandler : MonoBehaviour
 	{
 		if(productID == "4")
         {
-            int i = 0;
-            return Config.Instance.GetDiscountJson(false)[i].price;
+            return Config.Instance.GetDiscountJson(false)[0].price;
         }
         if(productID == "5")
         {
-            int i = 1;
-            return Config.Instance.GetDiscountJson(false)[i].price;
+            return Config.Instance.GetDiscountJson(false)[1].price;
         }
 
 		switch(productID)
@@ -337,8 +335,7 @@ public class YijieSDKEventHandler : MonoBehaviour
 			using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
 			{
 				//获取渠道ID
-				string channelID = jo.Call<string>("getChannelId");
-				return channelID;
+				return jo.Call<string>("getChannelId");
 			}
 		}
 	}
