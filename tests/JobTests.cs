@@ -9,6 +9,8 @@ using Xunit;
 
 public class JobTests {
 	static readonly YijieSDKEventHandler sdk = Scene.Sdk();
+	// Builds the scene before the first test, whichever runs first.
+	static JobTests() { }
 
 	[DllImport("libc")]
 	static extern int setenv(string name, string value, int overwrite);
