@@ -7,10 +7,10 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests {
+public class GameScriptTests {
 	static readonly YijieSDKEventHandler sdk = Scene.Sdk();
 	// Builds the scene before the first test, whichever runs first.
-	static JobTests() { }
+	static GameScriptTests() { }
 
 	[DllImport("libc")]
 	static extern int setenv(string name, string value, int overwrite);
